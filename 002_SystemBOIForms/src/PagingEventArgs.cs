@@ -1,0 +1,4 @@
+namespace System.BOI.Forms
+{
+    public delegate void PagingEventHandler(object sender, PagingEventArgs e);
+}
