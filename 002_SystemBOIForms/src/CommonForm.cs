@@ -324,6 +324,13 @@ namespace System.BOI.Forms
         public static CheckBox[] GetPanelCheckBoxSelected(System.Windows.Forms.Panel panel)
         {
             List<CheckBox> list = new List<CheckBox>();
+            foreach (Control ctl in panel.Controls)
+            {
+                if (ctl is CheckBox && ((CheckBox)ctl).Checked)
+                {
+                    list.Add((CheckBox)ctl);
+                }
+            }
             return list.ToArray();
         }
         /// <summary>

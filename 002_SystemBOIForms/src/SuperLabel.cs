@@ -169,9 +169,9 @@ namespace System.BOI.Forms
 
         /// <summary>
         /// Turns a tag value into a colour. "#rgb" and "#rrggbb" are read as hex; anything else
-        /// goes to Color.FromName. In the short form each single digit is used as the component
-        /// value itself, so "#f00" gives (15,0,0). Hex of any other length leaves all components at
-        /// 0 (black), as does a digit that fails TryParse. An empty value returns black.
+        /// goes to Color.FromName. In the short form each digit stands for the doubled digit, so
+        /// "#f00" gives (255,0,0). Hex of any other length leaves all components at 0 (black), as
+        /// does a digit that fails TryParse. An empty value returns black.
         /// </summary>
         private Color ConvertColor(string cstr)
         {
@@ -185,6 +185,9 @@ namespace System.BOI.Forms
                     int.TryParse(cstr.Substring(1, 1), NumberStyles.HexNumber, null, out r);
                     int.TryParse(cstr.Substring(2, 1), NumberStyles.HexNumber, null, out g);
                     int.TryParse(cstr.Substring(3, 1), NumberStyles.HexNumber, null, out b);
+                    r *= 17;
+                    g *= 17;
+                    b *= 17;
                 }
                 else if (cstr.Length == 7)
                 {

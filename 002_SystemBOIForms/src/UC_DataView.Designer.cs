@@ -1,3 +1,4 @@
+using System.Windows.Forms;
 namespace System.BOI.Forms
 {
     partial class UC_DataView

@@ -96,7 +96,7 @@ namespace System.BOI.Forms
         {
             this.txt_code = new System.Windows.Forms.TextBox();
             this.pic_code = new System.Windows.Forms.PictureBox();
-            this.lab_result = new System.Windows.Forms.Label();
+            this.lab_result = new Label();
             ((System.ComponentModel.ISupportInitialize)(this.pic_code)).BeginInit();
             this.SuspendLayout();
             // 
