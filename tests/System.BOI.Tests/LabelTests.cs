@@ -44,6 +44,15 @@ public class LabelTests
     }
 
     [Fact]
+    public void BoldTagWidensItsRun()
+    {
+        SuperLabel plain = Host(new SuperLabel { Text = "WWWWWWWWWW" }), bold = Host(new SuperLabel { Text = "<i><b>WWWWWWWWWW</b></i>" });
+        Paint(plain);
+        Paint(bold);
+        Assert.True(bold.Width > plain.Width);
+    }
+
+    [Fact]
     public void PressOnLinkRaisesOnClickLink()
     {
         SuperLabel label = Host(new SuperLabel { Font = Big, Width = 300, Text = "<click:open>here</click> and plain text" });
