@@ -254,10 +254,10 @@ namespace System.BOI.Forms
                 LRect.Clear();
 
                 //判断标签太窄
-                if (g.MeasureString("测", fnt).Width > this.Width - this.Padding.Left - this.Padding.Right)
+                if (!autoSize2 && g.MeasureString("测", fnt).Width > this.Width - this.Padding.Left - this.Padding.Right)
                 {
-                    // When even one wide character does not fit between the paddings, nothing is
-                    // drawn, LRect stays empty and the auto-size step is skipped.
+                    // With AutoSize2 off, when even one wide character does not fit between the
+                    // paddings, nothing is drawn and LRect stays empty.
                     return;
                 }
                 while (true)

@@ -513,7 +513,7 @@ namespace System.BOI.Forms
                 {
                     isAsc = false;
                 }
-                else if (LastSort[1] == "ASC")
+                else if (ss.Length == 1 && LastSort[1] == "ASC")
                 {
                     isAsc = false;
                 }

@@ -125,6 +125,9 @@ public class DataViewTests
         Assert.Equal("id ▲", grid.Columns["id"].HeaderText);
         Assert.Equal(1, Cell(uc, 0, "id"));
         Assert.Equal(2, Cell(uc, 1, "id"));
+        uc.SetSort("id ASC");
+        Assert.Equal("id ▲", grid.Columns["id"].HeaderText);
+        Assert.Equal(1, Cell(uc, 0, "id"));
         header(0);
         Assert.Equal("id ▼", grid.Columns["id"].HeaderText);
         Assert.Equal(12, Cell(uc, 0, "id"));

@@ -78,6 +78,11 @@ public class LabelTests
         Paint(grows);
         Assert.True(grows.Width > 300);
         Assert.True(grows.Height < 2 * Big.Height);
+        SuperLabel shrinks = Host(new SuperLabel { Text = "<color:#f00>7</color>" });
+        Paint(shrinks);
+        shrinks.Text = "<color:#f00>7</color> new messages";
+        Paint(shrinks);
+        Assert.True(shrinks.Width > 50);
 
         SuperLabel wraps = Host(new SuperLabel { Font = Big, Size = new Size(120, 200), AutoSize2 = false, Text = text });
         Paint(wraps);
