@@ -160,7 +160,7 @@ namespace System.BOI.Forms
             {
                 System.ComponentModel.BackgroundWorker worker = new System.ComponentModel.BackgroundWorker();
                 ThreadWork_Func = func;
-                worker.DoWork += new System.ComponentModel.DoWorkEventHandler(backgroundWorker_DoWork);
+                worker.DoWork += delegate(object sender, System.ComponentModel.DoWorkEventArgs e) { func(e.Argument); };
                 worker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(backgroundWorker_RunWorkerCompleted);
                 worker.RunWorkerAsync(param);
             }
@@ -186,8 +186,8 @@ namespace System.BOI.Forms
         /// <param name="value"></param>
         public static void SetNumericUpDown(NumericUpDown nd, decimal value)
         {
-            if (value < nd.Minimum) value = (decimal)((int)nd.Minimum);
-            if (value > nd.Maximum) value = (decimal)((int)nd.Maximum);
+            if (value < nd.Minimum) value = nd.Minimum;
+            if (value > nd.Maximum) value = nd.Maximum;
             nd.Value = value;
         }
         /// <summary>
@@ -215,7 +215,7 @@ namespace System.BOI.Forms
                 if (size.Width > 0)
                 {
                     retobj.AutoSize = false;
-                    retobj.Size = new Size(parent.Width, 25);
+                    retobj.Size = new Size(size.Width, 25);
                     retobj.Anchor = ((AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right));
                 }
                 else retobj.AutoSize = true;
@@ -281,7 +281,6 @@ namespace System.BOI.Forms
                             retobj = ctl;
                             break;
                         }
-                        continue;
                     }
                     if (ctl.Controls.Count == 0) continue;
                     retobj = GetFormEx(ctl, name, type);

@@ -93,6 +93,7 @@ namespace System.BOI.Forms
             if (ctlMain != null)
             {
                 ctlMain.Controls.RemoveByKey("Loading_Label");
+                ctlLabel.Dispose();
             }
         }
     }

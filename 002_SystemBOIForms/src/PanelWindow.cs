@@ -89,18 +89,18 @@ namespace System.BOI.Forms
         {
             Graphics g = e.Graphics;
             Rectangle r = this.ClientRectangle;
-            g.FillRectangle(new SolidBrush(this.BackColor), r);
+            using (SolidBrush back = new SolidBrush(this.BackColor)) g.FillRectangle(back, r);
             // The border is drawn one pixel inside the client size so its right and bottom lines
             // show. The title strip is inset 2 px from the left and top; a 200 px wide panel gives
             // a 196 px wide, 20 px high strip.
             r.Height -= 1;
             r.Width -= 1;
-            g.DrawRectangle(new Pen(Color.Gray, 1), r);
+            g.DrawRectangle(Pens.Gray, r);
             r.X += 2;
             r.Y += 2;
             r.Width -= 3;
             r.Height = 20;
-            g.FillRectangle(new SolidBrush(Color.DodgerBlue), r);
+            g.FillRectangle(Brushes.DodgerBlue, r);
             g.DrawImage(QiFaces.Properties.Resources.Form_Close, this.ClientRectangle.Width - 20, 4, 16, 16);
             g.DrawString(title, this.Font, Brushes.White, 6, 6);
         }

@@ -207,7 +207,8 @@ namespace System.BOI.Forms
         /// <summary>
         /// Strips every &lt;...&gt; tag and returns the text left over, e.g.
         /// "a&lt;b&gt;c&lt;/b&gt;" gives "ac". Each pass keeps the text before the next '&lt;' and
-        /// then drops everything through the following '&gt;'.
+        /// then drops everything through the following '&gt;'; a '&lt;' with no later '&gt;' is kept
+        /// as text.
         /// </summary>
         public static string ClearFormat(string txt)
         {
@@ -221,6 +222,7 @@ namespace System.BOI.Forms
                 t = t.Substring(p);
                 p = t.IndexOf('>');
                 if (p > 0) t = t.Substring(p + 1);
+                else break;
             }
             ret += t;
             return ret;
@@ -263,7 +265,7 @@ namespace System.BOI.Forms
                 while (true)
                 {
                     if (s.Length == 0) break;
-                    if (s[0] == '<')
+                    if (s[0] == '<' && s.IndexOf('>') > 0)
                     {
                         p = s.IndexOf('>');
                         if (p > 0)
@@ -382,7 +384,8 @@ namespace System.BOI.Forms
                     else
                     {
                         // A plain text run reaches up to the next '<', or to the end when none is
-                        // left. Here p is never 0, because s[0] is not '<'.
+                        // left. Here p is 0 only for a '<' with no later '>', and then the rest
+                        // is drawn as text.
                         p = s.IndexOf('<');
                         string txt;
                         if (p > 0)
@@ -439,6 +442,18 @@ namespace System.BOI.Forms
                                         mlen--;
                                         if (mlen <= 0) break;
                                     }
+                                    // When even the first character does not fit, the piece moves
+                                    // to a new line; at the line start that character is drawn.
+                                    if (mlen <= 0)
+                                    {
+                                        if (size.Width + pt.X > rightp && pt.X > this.Padding.Left)
+                                        {
+                                            i--;
+                                            isnew = true;
+                                            continue;
+                                        }
+                                        mlen = 1;
+                                    }
                                     // When the character right after the cut is one of these ASCII
                                     // or full-width punctuation marks, it is kept on this line
                                     // rather than starting the next one.
@@ -478,14 +493,15 @@ namespace System.BOI.Forms
                         }
                     }
                 }
-                // Size is the text extent plus padding plus a 3 px margin. For example, w = 100
-                // with 2 px left and right padding gives a width of 107. Height runs from the last
-                // line's top plus one Font.Height.
+                // Size is the text extent plus the right and bottom padding plus a 3 px margin; w
+                // and pt.Y already hold the left and top padding. For example, w = 100 with 2 px
+                // right padding gives a width of 105. Height runs from the last line's top plus one
+                // Font.Height.
                 if (autoSize2)
                 {
-                    int wn = (int)w + this.Padding.Left + this.Padding.Right + 3;
+                    int wn = (int)w + this.Padding.Right + 3;
                     if (this.Width != wn) this.Width = wn;
-                    int hn = (int)pt.Y + this.Font.Height + this.Padding.Top + this.Padding.Bottom + 3;
+                    int hn = (int)pt.Y + this.Font.Height + this.Padding.Bottom + 3;
                     if (this.Height != hn) this.Height = hn;
                 }
             }

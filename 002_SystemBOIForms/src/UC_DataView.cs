@@ -608,6 +608,7 @@ namespace System.BOI.Forms
                 pos.X -= 1;
                 pos.Y -= 1;
                 e.Graphics.DrawString(loadingStatus, font, Brushes.RoyalBlue, pos);
+                font.Dispose();
             }
         }
 

@@ -81,6 +81,7 @@ namespace System.BOI.Forms
             // resets Verify and Text.
             BOITools.Common.VryImgGen g = new BOITools.Common.VryImgGen();
             code = g.CreateVerifyCode(length);
+            if (pic_code.Image != null) pic_code.Image.Dispose();
             pic_code.Image = g.CreateImage(code);
             txt_code.Text = "";
         }

@@ -99,14 +99,16 @@ public class CommonTests
     {
         object delayed = null, background = null;
         int uiThread = Thread.CurrentThread.ManagedThreadId, workThread = uiThread;
-        ManualResetEvent done = new ManualResetEvent(false);
+        ManualResetEvent done = new ManualResetEvent(false), second = new ManualResetEvent(false);
         Stopwatch watch = Stopwatch.StartNew();
         CommonForm.ThreadFormLoadTimer(p => delayed = p, "later", 100);
         CommonForm.ThreadWork(new Panel(), p => { background = p; workThread = Thread.CurrentThread.ManagedThreadId; done.Set(); }, "work", 0);
+        CommonForm.ThreadWork(new Panel(), p => second.Set(), "again", 0);
         while (delayed == null && watch.ElapsedMilliseconds < 5000) CommonForm.Sleep(50);
         Assert.Equal("later", delayed);
         Assert.True(watch.ElapsedMilliseconds >= 100);
         Assert.True(done.WaitOne(5000));
+        Assert.True(second.WaitOne(5000));
         Assert.Equal("work", background);
         Assert.NotEqual(uiThread, workThread);
     }

@@ -1,5 +1,6 @@
 using System.BOI.Forms;
 using System.Drawing;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 using static Ui;
@@ -31,6 +32,11 @@ public class LabelTests
     public void ClearFormatDropsTags()
     {
         Assert.Equal("a bold link.", SuperLabel.ClearFormat("a <b>bold</b> <color:#f00><click:go>link</click></color>."));
+        SuperLabel plain = new SuperLabel { AutoSize2 = false, Width = 300, Text = "1 < 2" };
+        Task<string> cleared = Task.Run(() => SuperLabel.ClearFormat(plain.Text));
+        Task painted = Task.Run(() => Call(plain, "OnPaint", new PaintEventArgs(Graphics.FromImage(new Bitmap(300, 30)), plain.ClientRectangle)));
+        Assert.True(cleared.Wait(5000) && painted.Wait(5000));
+        Assert.Equal("1 < 2", cleared.Result);
     }
 
     [Fact]
