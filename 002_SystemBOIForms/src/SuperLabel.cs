@@ -442,8 +442,9 @@ namespace System.BOI.Forms
                                         mlen--;
                                         if (mlen <= 0) break;
                                     }
-                                    // When even the first character does not fit, the piece moves
-                                    // to a new line; at the line start that character is drawn.
+                                    // When the loop ends at no characters, a first character that
+                                    // does not fit moves the piece to a new line; otherwise, or at
+                                    // the line start, that one character is drawn.
                                     if (mlen <= 0)
                                     {
                                         if (size.Width + pt.X > rightp && pt.X > this.Padding.Left)
