@@ -37,11 +37,13 @@ namespace System.BOI.Forms
                 return;
             }
             PointF pt = new PointF(this.Padding.Left, this.Padding.Top);
-            SolidBrush forebrush = new SolidBrush(this.ForeColor);
-            foreach (string line in this.Text.Replace("\r\n", "\n").Split('\n'))
+            using (SolidBrush forebrush = new SolidBrush(this.ForeColor))
             {
-                e.Graphics.DrawString(line, this.Font, forebrush, pt);
-                pt.Y += this.Font.Height + lineDistance;
+                foreach (string line in this.Text.Replace("\r\n", "\n").Split('\n'))
+                {
+                    e.Graphics.DrawString(line, this.Font, forebrush, pt);
+                    pt.Y += this.Font.Height + lineDistance;
+                }
             }
         }
     }
