@@ -88,7 +88,7 @@ public class FormTests
     {
         PanelWindow panel = Host(new PanelWindow { Size = new Size(200, 100), Title = "标题" });
         Bitmap bmp = Paint(panel);
-        Assert.Equal(Color.DodgerBlue.ToArgb(), bmp.GetPixel(50, 15).ToArgb());
+        Assert.Equal(Color.DodgerBlue.ToArgb(), bmp.GetPixel(150, 15).ToArgb());
         Assert.Equal(Color.Gray.ToArgb(), bmp.GetPixel(0, 50).ToArgb());
 
         bool cancel = true;
