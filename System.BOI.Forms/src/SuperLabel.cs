@@ -77,10 +77,10 @@ namespace System.BOI.Forms
             fm = (Form)ctrl;
             if (fm == null)
                 return;
-            // Mouse capture is released first, then WM_SYSCOMMAND with a fixed command value is
-            // sent to the form's handle.
+            // Mouse capture is released first, then WM_SYSCOMMAND with SC_DRAGMOVE is sent to the
+            // form's handle.
             System.BOI.Common.Win32.ReleaseCapture();
-            System.BOI.Common.Win32.SendMessage(fm.Handle, System.BOI.Common.Win32.WM_SYSCOMMAND, 61458, 0);
+            System.BOI.Common.Win32.SendMessage(fm.Handle, System.BOI.Common.Win32.WM_SYSCOMMAND, System.BOI.Common.Win32.SC_DRAGMOVE, 0);
             base.OnMouseDown(e);
             // After base handling, a Panel parent receives focus.
             if ((this.Parent is Panel))
