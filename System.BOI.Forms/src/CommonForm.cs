@@ -20,7 +20,6 @@ namespace System.BOI.Forms
         {
             if (width == 0) width = 248;
             if (height == 0) height = 59;
-            Size size = new Size(width, height);
             if (string.IsNullOrEmpty(text))
                 text = "加载中...";
             Label lbloadimg = new Label();
@@ -33,7 +32,7 @@ namespace System.BOI.Forms
             lbloadimg.Location = new Point(179, 143);
             lbloadimg.Name = "lbwait";
             lbloadimg.isLineDistance = false;
-            lbloadimg.Size = size;
+            lbloadimg.Size = new Size(width, height);
             lbloadimg.TabIndex = 3;
             lbloadimg.Text = text;
             lbloadimg.TextAlign = ContentAlignment.MiddleCenter;
@@ -255,7 +254,7 @@ namespace System.BOI.Forms
         /// <param name="text"></param>
         public static void ShowMessage(string text)
         {
-            DialogResult dr = MessageBox.Show(text, "提示窗口", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(text, "提示窗口", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
         /// <summary>
         /// 在指定容器中按名称和类型查找控件
@@ -339,8 +338,7 @@ namespace System.BOI.Forms
         /// <returns></returns>
         public static DialogResult ShowMessage(string text, MessageBoxButtons btn)
         {
-            DialogResult dr = MessageBox.Show(text, "请选择", btn, MessageBoxIcon.Question);
-            return dr;
+            return MessageBox.Show(text, "请选择", btn, MessageBoxIcon.Question);
         }
         /// <summary>
         /// 取窗体的父窗体, 直到下一级的

@@ -27,8 +27,7 @@ namespace System.BOI.Forms
 
         private Drawing.Point GetCenter(Control ctl, Drawing.Size size)
         {
-            Drawing.Point p = new Drawing.Point((ctl.Width - size.Width) >> 1, (ctl.Height - size.Height) >> 1);
-            return p;
+            return new Drawing.Point((ctl.Width - size.Width) >> 1, (ctl.Height - size.Height) >> 1);
         }
 
         public CommonLoading(System.Windows.Forms.Control ctl, string text)

@@ -156,37 +156,31 @@ namespace System.BOI.Forms
 
                 List<object> ds = (List<object>)json.c_hs["data"];
                 DataTable dt = new DataTable();
-                string str = json.c_hs["fields"].ToString();
-                string[] fids = str.Split(',');
-                string[] fieldsKc = json.c_hs["fields"].ToString().Split(',');
+                string[] fids = json.c_hs["fields"].ToString().Split(',');
+                string[] fieldsLeft = json.c_hs["fields"].ToString().Split(',');
                 foreach (ColumnStyles cs in columnStyle)
                 {
-                    bool isexit = false;
-                    for (int i = 0; i < fieldsKc.Length; i++)
+                    bool isexist = false;
+                    for (int i = 0; i < fieldsLeft.Length; i++)
                     {
-                        if (cs.Name == fieldsKc[i])
+                        if (cs.Name == fieldsLeft[i])
                         {
-                            Type t = typeof(string);
-                            t = cs.DataType;
-                            dt.Columns.Add(fieldsKc[i], t);
-                            fieldsKc[i] = "";
-                            isexit = true;
+                            dt.Columns.Add(fieldsLeft[i], cs.DataType);
+                            fieldsLeft[i] = "";
+                            isexist = true;
                             break;
                         }
                     }
-                    if (!isexit)
+                    if (!isexist)
                     {
-                        Type t = typeof(string);
-                        t = cs.DataType;
-                        dt.Columns.Add(cs.Name, t);
+                        dt.Columns.Add(cs.Name, cs.DataType);
                     }
                 }
-                foreach (string s in fieldsKc)
+                foreach (string s in fieldsLeft)
                 {
                     if (s != "")
                     {
-                        Type t = typeof(string);
-                        dt.Columns.Add(s, t);
+                        dt.Columns.Add(s, typeof(string));
                     }
                 }
 
