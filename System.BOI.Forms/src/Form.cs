@@ -18,16 +18,16 @@ namespace System.BOI.Forms
     [System.Runtime.InteropServices.ComVisible(true)]
     public class ScriptManager
     {
-        Form F;
+        Form form;
         WebBrowser webbrowser;
-        public ScriptManager(Form frm, WebBrowser bb)
+        public ScriptManager(Form frm, WebBrowser web)
         {
-            F = frm;
-            webbrowser = bb;
+            form = frm;
+            webbrowser = web;
         }
         public object WinForm(string func, string param)
         {
-            return F.JSFunc(webbrowser, func, param);
+            return form.JSFunc(webbrowser, func, param);
         }
     }
 

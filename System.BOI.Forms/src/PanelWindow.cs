@@ -36,7 +36,7 @@ namespace System.BOI.Forms
         }
         protected override void OnMouseDown(MouseEventArgs e)
         {
-            if (this.Move_CloseBtn(e.Location))
+            if (this.InCloseBtn(e.Location))
             {
                 // Handlers can set Cancel to keep the panel visible.
                 FormClosingEventArgs fme = new FormClosingEventArgs(CloseReason.UserClosing, false);
@@ -66,7 +66,7 @@ namespace System.BOI.Forms
         }
         protected override void OnMouseMove(MouseEventArgs e)
         {
-            if (this.Move_CloseBtn(e.Location))
+            if (this.InCloseBtn(e.Location))
             {
                 this.Cursor = Cursors.Hand;
             }
@@ -80,7 +80,7 @@ namespace System.BOI.Forms
         /// Close-button hit area: 16x16 pixels, 20 px in from the right edge and 4 px down, the
         /// same place where OnPaint draws the image.
         /// </summary>
-        private Boolean Move_CloseBtn(Point p)
+        private Boolean InCloseBtn(Point p)
         {
             Rectangle r = new Rectangle(this.ClientRectangle.Width - 20, 4, 16, 16);
             return (r.Contains(p));

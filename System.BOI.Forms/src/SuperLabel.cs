@@ -68,13 +68,12 @@ namespace System.BOI.Forms
             // Walks up the Parent chain to the nearest Form. Inside this namespace, Form names
             // System.BOI.Forms.Form, so a label on a plain Windows Forms form finds none and
             // returns before base.OnMouseDown.
-            Form fm = null;
             Control ctrl = this;
             do
             {
                 ctrl = ctrl.Parent;
             } while (ctrl != null && !(ctrl is Form));
-            fm = (Form)ctrl;
+            Form fm = (Form)ctrl;
             if (fm == null)
                 return;
             // Mouse capture is released first, then WM_SYSCOMMAND with SC_DRAGMOVE is sent to the
@@ -413,7 +412,7 @@ namespace System.BOI.Forms
                                 pt.X = this.Padding.Left;
                                 pt.Y += this.Font.Height + lineDistance;
                             }
-                            string t3 = subtxt[i];
+                            string piece = subtxt[i];
                             SizeF size = g.MeasureString(subtxt[i], fnt);
 
                             #region 自动调整大小
@@ -467,8 +466,8 @@ namespace System.BOI.Forms
                                     // remainder next, on a new line.
                                     if (mlen > 0)
                                     {
-                                        t3 = subtxt[i].Substring(0, mlen);
-                                        size = g.MeasureString(t3, fnt);
+                                        piece = subtxt[i].Substring(0, mlen);
+                                        size = g.MeasureString(piece, fnt);
                                         subtxt[i] = subtxt[i].Substring(mlen);
                                         i--;
                                     }
@@ -482,13 +481,13 @@ namespace System.BOI.Forms
                             // bounds for hit-testing.
                             if (link.Length > 0)
                             {
-                                LRect.Add(new LinkRect(new RectangleF(pt, size), t3, link));
+                                LRect.Add(new LinkRect(new RectangleF(pt, size), piece, link));
                             }
                             if (backBrush.Color != Color.Transparent)
                             {
                                 e.Graphics.FillRectangle(backBrush, new RectangleF(pt, size));
                             }
-                            e.Graphics.DrawString(t3, fnt, forebrush, pt);
+                            e.Graphics.DrawString(piece, fnt, forebrush, pt);
                             pt.X += size.Width;
                             if (autoSize2 && w < pt.X) w = pt.X;
                         }
