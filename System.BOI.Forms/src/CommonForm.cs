@@ -215,7 +215,7 @@ namespace System.BOI.Forms
                 {
                     retobj.AutoSize = false;
                     retobj.Size = new Size(size.Width, 25);
-                    retobj.Anchor = ((AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right));
+                    retobj.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
                 }
                 else retobj.AutoSize = true;
                 retobj.Location = new Point(ctl.Left + ctl.Width + offset.X, ctl.Top + offset.Y);
@@ -311,7 +311,7 @@ namespace System.BOI.Forms
                 {
                     if (ctl is RadioButton)
                     {
-                        ((RadioButton)ctl).Visible = true;
+                        ctl.Visible = true;
                         ((RadioButton)ctl).Checked = true;
                     }
                     break;

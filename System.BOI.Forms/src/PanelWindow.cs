@@ -83,7 +83,7 @@ namespace System.BOI.Forms
         private Boolean InCloseBtn(Point p)
         {
             Rectangle r = new Rectangle(this.ClientRectangle.Width - 20, 4, 16, 16);
-            return (r.Contains(p));
+            return r.Contains(p);
         }
         protected override void OnPaint(PaintEventArgs e)
         {

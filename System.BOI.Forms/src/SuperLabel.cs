@@ -82,7 +82,7 @@ namespace System.BOI.Forms
             System.BOI.Common.Win32.SendMessage(fm.Handle, System.BOI.Common.Win32.WM_SYSCOMMAND, System.BOI.Common.Win32.SC_DRAGMOVE, 0);
             base.OnMouseDown(e);
             // After base handling, a Panel parent receives focus.
-            if ((this.Parent is Panel))
+            if (this.Parent is Panel)
             {
                 this.Parent.Focus();
             }
